@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Serializable so Unity can store these values with a scene or asset.
+/// </summary>
+[System.Serializable]
+public struct WallCurved {
+	public int level;
+	public int usn; // unique sequence number
+	public float xc;
+	public float yc;
+	public float zc;
+	public float r1;
+	public float r2;
+	public int sa;// start angle
+	public int ea; // end angle
+	public float ht; // height
+	public float btm; // the bottom's height above ground-level
+	public int an; // animating, 0 = no, 1 = yes, 2 = falling on collision, 3 = rising and falling
+	public int tlt; // tilting, 0 = no, 1 = yes, 2 = duck downward if can't tilt upward       
+	public int skw; // skew, 0-etc. = number of turns, 99 = primitive random turns     ** 
+	public int typ; // type of wall, 0 = plain, 1 = coal
+	public float spd; // speed at which wall moves
+	public float spn; // speed at which wall spins
+	public float rot; // relative rotation relative to who's carrying it
+	public float bob; // bobbing rate
+	public float ppox; // position offset x-axis
+	public float ppoy; // position offset y-axis
+	public float ppoz; // position offset z-axis
+	public int pprx; // position random x-axis
+	public int ppry; // position random y-axis
+	public int pprz; // position random z-axis
+	public float ppdi; // distance from origin at which it will be placed
+	public float pptt; // time that wall will stay in place before leaving
+	public float pptb; // beat in which wall will stay in place	
+	public float ppdb; // duration in which wall will stay in place
+	public float ppde; // time that burnination will take
+
+	/// <summary>
+	/// Arguments map one-to-one, in order, onto the fields. No value is checked or clamped.
+	/// </summary>
+	public WallCurved (int lv, int usn, float x, float y, float z, float r1, float r2, int sa, int ea,
+	float ht, float btm, int an, int tl, int sk, int ty, float sd, float sn, float r, float b,
+	float pox, float poy, float poz, int prx, int pry, int prz, float pdi,float ptt, float ptb, float pdb, float pde) {
+		level = lv;
+		this.usn = usn; // unique sequence number
+		this.xc = x;
+		this.yc = y;
+		this.zc = z;
+		this.r1 = r1;
+		this.r2 = r2;
+		this.sa = sa; // start angle
+		this.ea = ea; //end angle
+		this.ht = ht; // height
+		this.btm = btm; // the bottom's height above ground-level
+		this.an = an; // animating, 0 = no, 1 = yes, 2 = falling on collision, 3 = rising and falling
+		this.tlt = tl; // tilting, 0 = no, 1 = yes, 2 = duck downward if can't tilt upward
+		this.skw = sk; // skew, 0-etc. = number of turns, 99 = primitive random turns     ** 
+		this.typ = ty; // type of wall, 0 = plain, 1 = coal
+		this.spd = sd; // speed at which wall moves
+		this.spn = sn; // speed at which wall spins
+		this.rot = r; // relative rotation relative to who's carrying it
+		this.bob = b; // bobbing rate
+		this.ppox = pox; // position offset x-axis
+		this.ppoy = poy; // position offset y-axis
+		this.ppoz = poz; // position offset z-axis
+		this.pprx = prx; // position random x-axis
+		this.ppry = pry; // position random y-axis
+		this.pprz = prz; // position random z-axis
+		this.ppdi = pdi; // distance from origin at which it will be placed
+		this.pptt = ptt; // time that wall will stay in place before leaving
+		this.pptb = ptb; // beat in which wall will stay in place	
+		this.ppdb = pdb; // duration in which wall will stay in place
+		this.ppde = pde; // time that burnination will take		
+		}	
+	/// <summary>
+	/// Emits one CCW call whose argument order must match the field order below. Level and usn are
+	/// left out, and the first argument is always 0. For example, xc=1.5, yc=0, zc=-2 begins
+	/// "CCW(0,1.5,0,-2,".
+	/// </summary>
+	public string cCode() { // generate 'C' initialization code for wall
+		string s = "CCW(0,";
+		// Floats use their default ToString, which follows the current culture and prints 2f as
+		// "2" with no decimal point.
+		s += xc+","+yc+","+zc+",";
+		s += r1+","+r2+","+sa+","+ea+",";
+		s += ht+","+btm+","+an+","+tlt+","+skw+",";
+		s += typ+","+spd+","+spn+",";
+		s += rot+","+bob+","+ppox+","+ppoy+","+ppoz+","+pprx+","+ppry+","+pprz+","+ppdi+",";
+		// The last value has no trailing comma. In all, 28 values follow the leading 0.
+		s += pptt+","+pptb+","+ppdb+","+ppde;	
+		s += ");";
+		return s;
+	}
+
+}
