@@ -86,10 +86,13 @@ public partial class CameraScript : MonoBehaviour
 					currGO.transform.Find("Cube").GetComponent<Animation>()["move"].speed = currWSpeed;
 					currGO.transform.Find("Cube").GetComponent<Animation>().Play("move");
 					
+					// No second wall is built while viewing one.
+					if(currGO2 != null) {
 					currGO2.transform.position = currGO2.transform.position - Vector3.right * 40;
 					
 					currGO2.transform.Find("Cube").GetComponent<Animation>()["move"].speed = currWSpeed;
 					currGO2.transform.Find("Cube").GetComponent<Animation>().Play("move");
+					}
 					
 				}
 				redoWall = false;
@@ -155,10 +158,13 @@ public partial class CameraScript : MonoBehaviour
 					currGO.transform.Find("Cube").GetComponent<Animation>()["move"].speed = currWSpeed;
 					currGO.transform.Find("Cube").GetComponent<Animation>().Play("move");
 
+					// No second wall is built while viewing one.
+					if(currGO2 != null) {
 					currGO2.transform.position = currGO2.transform.position - Vector3.right * 40;
 					
 					currGO2.transform.Find("Cube").GetComponent<Animation>()["move"].speed = currWSpeed;
 					currGO2.transform.Find("Cube").GetComponent<Animation>().Play("move");
+					}
 					
 				}
 				redoWall = false;

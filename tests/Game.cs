@@ -58,4 +58,11 @@ public class Game
 	public static T Get<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
 
 	public string Where(string name) => Run("where " + name).Trim();
+
+	/// <summary>A tap on the screen where the main camera sees that point.</summary>
+	public string TapAt(Vector3 point)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(point);
+		return Run(FormattableString.Invariant($"tap {p.x} {p.y}"));
+	}
 }
