@@ -67,8 +67,9 @@ namespace UnityEngine
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
 			int n = ++GuiPass.sliders;
-			if (GuiPass.slid.TryGetValue(n, out var v))
-				value = Mathf.Clamp(v, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
+			if (GuiPass.slid.TryGetValue(n, out var v)) value = v;
+			// A slider always holds a value of its range.
+			value = Mathf.Clamp(value, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
 			GuiPass.Line("Slider #" + n, GuiPass.Num(value) + " (" + GuiPass.Num(leftValue) + ".." + GuiPass.Num(rightValue) + ")");
 			return value;
 		}
