@@ -50,12 +50,9 @@ namespace UnityEngine
 		public static void Box(Rect position, string text) => GuiPass.Line("Box", text);
 		public static void Label(Rect position, string text) => GuiPass.Line("Label", text);
 		public static void Label(Rect position, string text, GUIStyle style) => GuiPass.Line("Label", text);
-		public static void Label(Rect position, Texture image) => GuiPass.Line("Label", image?.name);
-		public static void Label(Rect position, Texture image, GUIStyle style) => GuiPass.Line("Label", image?.name);
 		public static bool Button(Rect position, string text) => GuiPass.Button(text);
 		public static bool Button(Rect position, string text, GUIStyle style) => GuiPass.Button(text);
 		public static bool Button(Rect position, Texture image) => GuiPass.Button(image?.name);
-		public static bool Button(Rect position, Texture image, GUIStyle style) => GuiPass.Button(image?.name);
 		public static string TextField(Rect position, string text) => TextField(position, text, null);
 		public static string TextField(Rect position, string text, GUIStyle style)
 		{
@@ -79,7 +76,6 @@ namespace UnityEngine
 			GuiPass.Line("Toolbar", string.Join("|", texts.Select((t, i) => i == selected ? "[" + t + "]" : t)));
 			return selected;
 		}
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => Window(id, clientRect, func, text, true);
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, Texture image) => Window(id, clientRect, func, image?.name, true);
 		static Rect Window(int id, Rect r, WindowFunction func, string caption, bool _)
 		{

@@ -94,7 +94,6 @@ namespace UnityScript.Lang
 	/// <summary>The script runtime's untyped, growable array.</summary>
 	public class Array : System.Collections.ArrayList
 	{
-		public int length => Count;
 	}
 }
 

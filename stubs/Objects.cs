@@ -231,7 +231,6 @@ namespace UnityEngine
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Transform Find(string name) => kids.FirstOrDefault(k => !k.destroyed && k.name == name);
 		public void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
-		public Vector3 TransformPoint(Vector3 point) => Matrix.MultiplyPoint3x4(point);
 	}
 
 	public class YieldInstruction { }
