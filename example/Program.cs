@@ -60,6 +60,9 @@ public static class Program
 				case "frames": Engine.Frames(int.Parse(w[1])); break;
 				case "key": Engine.Key(rest); Engine.Frame(); break;
 				case "tap": Engine.Tap(F(w[1]), F(w[2])); Engine.Frame(); break;
+				case "down": Engine.Press(F(w[1]), F(w[2])); Engine.Frame(); break;
+				case "move": Engine.Move(F(w[1]), F(w[2])); Engine.Frame(); break;
+				case "up": Engine.Release(); Engine.Frame(); break;
 				case "click":
 					if (rest.StartsWith("#")) Engine.Click(int.Parse(rest.Substring(1))); else Engine.Click(rest);
 					Engine.Frame();

@@ -40,8 +40,8 @@ public static class Scene
 
 		GameObject cam = Make("Main Camera", "MainCamera", new Vector3(0, FloorScript.camHeight, 0), typeof(Camera));
 		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-		// Wide enough to see the icons at the sides of the play area.
-		((Camera)cam.GetComponent(typeof(Camera))).fieldOfView = 70;
+		// Wide enough to see the icons and the launch pads at the sides of the play area.
+		((Camera)cam.GetComponent(typeof(Camera))).fieldOfView = 80;
 		CameraScript cs = (CameraScript)cam.AddComponent(typeof(CameraScript));
 		cs.guiSkin = new GUISkin(); cs.guiSkinBig = new GUISkin(); cs.guiSkinOptions = new GUISkin(); cs.guiSkinCustom = new GUISkin();
 		cs.guiSkinInfo = new GUISkin(); cs.guiSkinTog = new GUISkin(); cs.guiSkinMult = new GUISkin();

@@ -75,6 +75,10 @@ namespace UnityEngine
 
 		public static void Key(string name) => Input.keys.Add(name);
 		public static void Tap(float x, float y) { Input.mousePosition = new Vector3(x, y, 0); Input.mouseDown = true; }
+		/// <summary>The button pressed at that pixel and held until Release; Move moves the held pointer.</summary>
+		public static void Press(float x, float y) { Tap(x, y); Input.mouseHeld = true; }
+		public static void Move(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
+		public static void Release() { Input.mouseHeld = false; Input.mouseUp = true; }
 		public static void Touch(TouchPhase phase, Vector2 deltaPosition, float deltaTime) =>
 			Input.touch = new Touch { phase = phase, deltaPosition = deltaPosition, deltaTime = deltaTime, position = Input.mousePosition };
 		public static void Tilt(Vector3 acceleration) => Input.acceleration = acceleration;

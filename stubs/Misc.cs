@@ -33,16 +33,18 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<string> keys = new HashSet<string>();
-		internal static bool mouseDown;
+		internal static bool mouseDown, mouseHeld, mouseUp;
 		internal static Touch? touch;
 		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get; internal set; }
 		public static bool GetKeyDown(string name) => keys.Contains(name);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+		public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
+		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 		public static int touchCount => touch.HasValue ? 1 : 0;
 		public static Touch GetTouch(int index) => index == 0 && touch.HasValue ? touch.Value : throw new ArgumentOutOfRangeException(nameof(index));
-		internal static void EndFrame() { keys.Clear(); mouseDown = false; touch = null; }
-		internal static void Reset() { EndFrame(); mousePosition = acceleration = Vector3.zero; }
+		internal static void EndFrame() { keys.Clear(); mouseDown = mouseUp = false; touch = null; }
+		internal static void Reset() { EndFrame(); mouseHeld = false; mousePosition = acceleration = Vector3.zero; }
 	}
 
 	/// <summary>Ints and strings, kept in a JSON file once Engine.OpenPrefs names one, else in memory.</summary>

@@ -59,10 +59,10 @@ public class Game
 
 	public string Where(string name) => Run("where " + name).Trim();
 
-	/// <summary>A tap on the screen where the main camera sees that point.</summary>
-	public string TapAt(Vector3 point)
+	/// <summary>A tap (or a down or move) on the screen where the main camera sees that point.</summary>
+	public string TapAt(Vector3 point, string command = "tap")
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(point);
-		return Run(FormattableString.Invariant($"tap {p.x} {p.y}"));
+		return Run(FormattableString.Invariant($"{command} {p.x} {p.y}"));
 	}
 }
