@@ -148,6 +148,15 @@ public class MainLevelScript : MonoBehaviour
 			cameraScript.enabled = true;
 		bool playing = FloorScript.GameState == 1 && !optioning && !leveling && !testask
 			&& (!CameraScript.customBox || CameraScript.testing || CameraScript.customplaying);
+		if (playing && !CameraScript.customBox && (Input.GetKeyDown("left") || Input.GetKeyDown("right")))
+		{
+			GameObject floor = GameObject.Find("Floor");
+			if (Input.GetKeyDown("left"))
+				floor.SendMessage("ChangeLevel", Mathf.Max(FloorScript.GameLevel - 1, 0));
+			else
+				floor.SendMessage("ChangeLevel", Mathf.Min(FloorScript.GameLevel + 1, FloorScript.PlayerMaxLevel));
+			floor.SendMessage("LoadCurrentLevelFast");
+		}
 		if (pullBall > 0)
 			Pull();
 		if (!Input.GetMouseButtonDown(0))
@@ -166,6 +175,16 @@ public class MainLevelScript : MonoBehaviour
 		{
 			if (!GameObject.Find("Icon Plane " + i).collider.Raycast(ray, out hit, 100.0f))
 				continue;
+			if (i == 1 && iconStates[i] == 1)
+			{
+				// The hint bulb: the level again, played by its hint; in normal play the next
+				// level opens.
+				GameObject.Find("Floor").SendMessage(CameraScript.customplaying ? "LoadCustomLevelForPlaying" : "LoadCurrentLevelFast");
+				FloorScript.DemoState = true;
+				if (!CameraScript.customplaying)
+					TargetScript.OpenNextLevel();
+				continue;
+			}
 			if (i == 5 && iconStates[i] == 5)
 			{
 				customing = false;

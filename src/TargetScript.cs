@@ -21,7 +21,19 @@ public class TargetScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A ball on the target during a test pauses the game and asks to save the solution.
+	/// Opens the level after this one, up to maxLevel: PlayerMaxLevel is at least that, saved.
+	/// </summary>
+	public static int OpenNextLevel()
+	{
+		int next = Mathf.Min(FloorScript.GameLevel + 1, maxLevel);
+		FloorScript.PlayerMaxLevel = Mathf.Max(FloorScript.PlayerMaxLevel, next);
+		PlayerPrefs.SetInt("playerMaxLevel", FloorScript.PlayerMaxLevel);
+		return next;
+	}
+
+	/// <summary>
+	/// A ball on the target during a test pauses the game and asks to save the solution. In play
+	/// the walls go down with flames; normal play completes the level, but a hint does not.
 	/// </summary>
 	void OnCollisionEnter(Collision col)
 	{
@@ -31,5 +43,25 @@ public class TargetScript : MonoBehaviour
 			MainLevelScript.testask = true;
 			Time.timeScale = 0;
 		}
+		else if (col.collider.tag == "ball" && FloorScript.GameState == 1)
+		{
+			GameObject.Find("Floor").SendMessage("TargetDestroyWalls");
+			FloorScript.GameState = 0;
+			chain = true;
+			if (!CameraScript.customplaying && !FloorScript.DemoState)
+				GameObject.Find("Floor").SendMessage("ChangeLevel", OpenNextLevel());
+			Invoke("LoadNext", 3);
+		}
+	}
+
+	/// <summary>
+	/// When the walls are down the level loads, unless StopInvoke has cleared the chain.
+	/// </summary>
+	void LoadNext()
+	{
+		if (!chain)
+			return;
+		chain = false;
+		GameObject.Find("Floor").SendMessage(CameraScript.customplaying ? "LoadCustomLevelForPlaying" : "LoadCurrentLevelFast");
 	}
 }
