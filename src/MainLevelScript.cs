@@ -39,7 +39,7 @@ public class MainLevelScript : MonoBehaviour
 		return GameObject.Find(new string[] { "Red", "Green", "Blue", "Orange" }[ballNo - 1] + " Ball").transform;
 	}
 
-	private static Hint BallHint(int ballNo)
+	public static Hint BallHint(int ballNo)
 	{
 		return new Hint[] { RedHint, GreenHint, BlueHint, OrangeHint }[ballNo - 1];
 	}
