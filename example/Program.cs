@@ -76,6 +76,7 @@ public static class Program
 				case "hit":
 				{
 					w.RemoveAt(0);
+					Engine.StartScripts();
 					GameObject a = Take(w), b = Take(w);
 					Vector3 v = new Vector3(0, 0, F(w[0]));
 					a.SendMessage("OnCollisionEnter", new Collision(b.collider, v));
@@ -85,6 +86,7 @@ public static class Program
 				case "enter":
 				{
 					w.RemoveAt(0);
+					Engine.StartScripts();
 					GameObject trigger = Take(w);
 					trigger.SendMessage("OnTriggerEnter", Take(w).collider);
 					break;
@@ -92,6 +94,7 @@ public static class Program
 				case "send":
 				{
 					w.RemoveAt(0);
+					Engine.StartScripts();
 					GameObject go = Take(w);
 					if (w.Count > 1) go.SendMessage(w[0], F(w[1])); else go.SendMessage(w[0]);
 					break;

@@ -36,8 +36,7 @@ namespace UnityEngine
 		{
 			World.frame++;
 			World.time += Time.deltaTime;
-			foreach (var s in World.scripts.ToArray())
-				if (s.Live && s.enabled && !s.started) { s.started = true; World.Call(s, "Start"); }
+			StartScripts();
 			World.Each("Update", s => true);
 			var due = World.invokes.Where(i => i.due <= World.time + 1e-6).OrderBy(i => i.due).ThenBy(i => i.seq).ToList();
 			foreach (var i in due)
@@ -57,6 +56,13 @@ namespace UnityEngine
 					else if (c is Rigidbody r) r.Step();
 			World.Flush();
 			Input.EndFrame();
+		}
+
+		/// <summary>Start on the live, enabled scripts not yet started, as before a physics step or an Update.</summary>
+		public static void StartScripts()
+		{
+			foreach (var s in World.scripts.ToArray())
+				if (s.Live && s.enabled && !s.started) { s.started = true; World.Call(s, "Start"); }
 		}
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
