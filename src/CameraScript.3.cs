@@ -94,9 +94,9 @@ public partial class CameraScript : MonoBehaviour
 		    txtO = txtY;
 		    txtY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtY);
 			if( txtY != flFor( currWDTH))
-			    if( float.TryParse( txtY, out currWDTH))
+			    if( float.TryParse( txtY, out float1))
 			    {
-                    currWDTH = Mathf.Abs( currWDTH);
+                    currWDTH = Mathf.Abs( float1);
                     currWDTH = Mathf.Round( currWDTH*100)/100;
 			        currR1 = currR2-currWDTH;
 			        currR1 = Mathf.Round( currR1*100)/100;
@@ -149,9 +149,9 @@ public partial class CameraScript : MonoBehaviour
 		    txtO = txtHT;
 		    txtHT = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 70, 30), txtHT);
 			if( txtHT != flFor( currHT))
-			    if( float.TryParse( txtHT, out currHT))
+			    if( float.TryParse( txtHT, out float1))
 			    {
-                    currHT = Mathf.Abs( currHT);
+                    currHT = Mathf.Abs( float1);
                     currHT = Mathf.Round( currHT*100)/100;
 			        if( editingwall)
 				        redoWall = true;
@@ -172,11 +172,11 @@ public partial class CameraScript : MonoBehaviour
 		    txtO = txtBTM;
 		    txtBTM = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 70, 30), txtBTM);
 			if( txtBTM != flFor( currBTM))
-			    if( float.TryParse( txtBTM, out currBTM))
+			    if( float.TryParse( txtBTM, out float1))
 			    {
                     // The base alone is not made absolute, so it can go below zero. For the same
                     // reason "-" and "-." count as partial input instead of being rolled back.
-                    currBTM = Mathf.Round( currBTM*100)/100;
+                    currBTM = Mathf.Round( float1*100)/100;
 			        if( editingwall)
 				        redoWall = true;
 				    txtBTM = flFor(currBTM);
@@ -303,9 +303,9 @@ public partial class CameraScript : MonoBehaviour
 		        txtO = txtX;
 		        txtX = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtX);
 			    if( txtX != flFor( currWScX))
-			        if( float.TryParse( txtX,out currWScX))
+			        if( float.TryParse( txtX,out float1))
 			        {
-                        currWScX = Mathf.Abs( currWScX);
+                        currWScX = Mathf.Abs( float1);
                         currWScX = Mathf.Round( currWScX*100)/100;
 				        // A typed size moves bPoint and dTrans to 5 above the wall's position. The
 				        // small window rect is then rebuilt around that point on screen, 50 by 50,
@@ -355,9 +355,9 @@ public partial class CameraScript : MonoBehaviour
 			txtO = txtY;
 		    txtY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtY);
 			if( txtY != flFor( currWScY))
-			    if( float.TryParse(txtY, out currWScY))
+			    if( float.TryParse(txtY, out float1))
 			    {
-                    currWScY = Mathf.Abs( currWScY);
+                    currWScY = Mathf.Abs( float1);
                     currWScY = Mathf.Round( currWScY*100)/100;
 				    SetBP( currWPosX, currWPosY + 5, currWPosZ);
 					dTrans.position = new Vector3(dTrans.position.x, currWPosY + 5, dTrans.position.z);
@@ -383,9 +383,9 @@ public partial class CameraScript : MonoBehaviour
 		    txtO = txtZ;
 		    txtZ = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtZ);
 			if( txtZ != flFor( currWScZ))
-			    if( float.TryParse( txtZ, out currWScZ))
+			    if( float.TryParse( txtZ, out float1))
 			    {
-                    currWScZ = Mathf.Abs( currWScZ);
+                    currWScZ = Mathf.Abs( float1);
                     currWScZ = Mathf.Round( currWScZ*100)/100;
 				    SetBP( currWPosX, currWPosY + 5, currWPosZ);
 					dTrans.position = new Vector3(dTrans.position.x, currWPosY + 5, dTrans.position.z);

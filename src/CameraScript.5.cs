@@ -40,7 +40,7 @@ public partial class CameraScript : MonoBehaviour {
        // next rebuild.
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != ".") txtX = txtO; else if(bobbing != 0) { bobbing = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != ".") txtX = txtO; else { bobbing = 0; if(editingwall)redoWall = true; }
      }
     }
     else {
@@ -106,7 +106,7 @@ public partial class CameraScript : MonoBehaviour {
        txtX = flFor(bobbing);
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != ".") txtX = txtO; else if(bobbing != 0) { bobbing = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != ".") txtX = txtO; else { bobbing = 0; if(editingwall)redoWall = true; }
      }
     }
     else {
@@ -204,7 +204,7 @@ public partial class CameraScript : MonoBehaviour {
        txtX = flFor(currWRot);
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else if(currWRot != 0) { currWRot = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else { currWRot = 0; if(editingwall)redoWall = true; }
      }
     }
     else {
@@ -261,7 +261,7 @@ public partial class CameraScript : MonoBehaviour {
        txtX = flFor(currWRot);
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else if(currWRot != 0) { currWRot = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else { currWRot = 0; if(editingwall)redoWall = true; }
      }
     }
     else {
@@ -352,7 +352,7 @@ public partial class CameraScript : MonoBehaviour {
        txtX = flFor(currWSpin);
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else if(currWSpin != 0) { currWSpin = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else { currWSpin = 0; if(editingwall)redoWall = true; }
      }
     }
     else {
@@ -406,7 +406,7 @@ public partial class CameraScript : MonoBehaviour {
        txtX = flFor(currWSpin);
        if(editingwall)redoWall = true;
       }
-      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else if(currWSpin != 0) { currWSpin = 0; if(editingwall)redoWall = true; }
+      else if(txtX != "" && txtX != "." && txtX != "-") txtX = txtO; else { currWSpin = 0; if(editingwall)redoWall = true; }
      }
     }
     else {

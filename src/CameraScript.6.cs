@@ -44,7 +44,7 @@ public partial class CameraScript : MonoBehaviour
 					if(editingwall == true) redoWall = true;
 				}
 				else if(txtX != string.Empty && txtX != "." && txtX != "-" && txtX != "-.") txtX = txtO;
-				else if(currWSpeed != 0)
+				else
 				{
 					// A half-typed or empty field counts as speed 0, which rebuilds the wall
 					// without motion.
@@ -124,7 +124,7 @@ public partial class CameraScript : MonoBehaviour
 					if(editingwall == true) redoWall = true;
 				}
 				else if(txtX != string.Empty && txtX != "." && txtX != "-" && txtX != "-.") txtX = txtO;
-				else if(currWSpeed != 0)
+				else
 				{
 					currWSpeed = 0;
 					if(editingwall == true) redoWall = true;
@@ -234,10 +234,10 @@ public partial class CameraScript : MonoBehaviour
 			// Comparing against the formatted current value avoids reparsing and moving the wall
 			// on every frame.
 			if(txtX != flFor(currWPosX))
-				if( float.TryParse (txtX, out currWPosX) == true)
+				if( float.TryParse (txtX, out float1) == true)
 			{
 				// Positions are kept to two decimals. For example, 3.14159 is stored as 3.14.
-				currWPosX = Mathf.Round(currWPosX * 100) / 100;
+				currWPosX = Mathf.Round(float1 * 100) / 100;
 				SetBP(currWPosX, currWPosY + 5, currWPosZ);
 				Vector3 dPos = dTrans.position;
 				// The marker sits 5 units above the wall's Y, so only its height follows the wall
@@ -270,9 +270,9 @@ public partial class CameraScript : MonoBehaviour
 			txtO = txtY;
 			txtY = GUI.TextField(new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 30f), txtY);
 			if(txtY != flFor(currWPosY))
-				if( float.TryParse (txtY, out currWPosY) == true)
+				if( float.TryParse (txtY, out float1) == true)
 			{
-				currWPosY = Mathf.Round(currWPosY * 100) / 100;
+				currWPosY = Mathf.Round(float1 * 100) / 100;
 				SetBP(currWPosX, currWPosY + 5, currWPosZ);
 				Vector3 dPos = dTrans.position;
 				dPos.y = currWPosY + 5;
@@ -299,9 +299,9 @@ public partial class CameraScript : MonoBehaviour
 			txtO = txtZ;
 			txtZ = GUI.TextField(new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 30f), txtZ);
 			if(txtZ != flFor(currWPosZ))
-				if( float.TryParse (txtZ, out currWPosZ) == true)
+				if( float.TryParse (txtZ, out float1) == true)
 			{
-				currWPosZ = Mathf.Round(currWPosZ * 100) / 100;
+				currWPosZ = Mathf.Round(float1 * 100) / 100;
 				SetBP(currWPosX, currWPosY + 5, currWPosZ);
 				Vector3 dPos = dTrans.position;
 				dPos.y = currWPosY + 5;

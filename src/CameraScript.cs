@@ -574,7 +574,7 @@ public partial class CameraScript : MonoBehaviour {
 				// to be taken on the next click.
 				wsDist = 1000;
 			}
-			wsSwitch = true;
+			else wsSwitch = true;
 		}
 		if (optionBox) {
 			if (Input.GetKeyDown("escape") || Input.GetKeyDown("menu")) {
@@ -591,23 +591,22 @@ public partial class CameraScript : MonoBehaviour {
 						scrollViewVector.y += Input.GetTouch(0).deltaPosition.y*2/tScale;
 					}
 					if (Input.GetTouch(0).phase == TouchPhase.Ended) {
-						// A release with less than 10 pixels of movement in its last frame leaves
-						// scrollVelocity as it was, so a slow lift does not start a fling.
+						// A release with less than 10 pixels of movement in its last frame stops the
+						// scroll, so a slow lift neither starts a fling nor restarts an earlier one.
 						if (Mathf.Abs(Input.GetTouch(0).deltaPosition.y) >= 10) {
 							scrollVelocity = Input.GetTouch(0).deltaPosition.y/Input.GetTouch(0).deltaTime;
 						}
+						else scrollVelocity = 0;
 						timeTouchPhaseEnded = Time.time;
 					}					
 				}else   {	// start inertial scrolling
 					if (scrollVelocity != 0) {
 						// t runs from 0 to 1 over inertiaDuration, easing the velocity down to
-						// zero. Stopping is tested against t >= inertiaDuration (0.5), not 1, so
-						// the fling is cut off halfway; for example, 1000 px/s drops to 500 px/s
-						// and then stops.
+						// zero, where the fling stops.
 						float t = (Time.time - timeTouchPhaseEnded)/inertiaDuration;
 						float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
 						scrollViewVector.y += frameVelocity * Time.deltaTime;
-						if (t >= inertiaDuration) {
+						if (t >= 1) {
 							scrollVelocity = 0;
 						}
 					}

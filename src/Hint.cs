@@ -32,6 +32,6 @@ public class Hint
 	/// </summary>
 	virtual public string hCode()
 	{
-		return "LHD(" + ballNo + "," + launchTime + "," + beginX + "," + beginZ + "," + launchX + "," + launchZ + "," + detTime + ");";
+		return System.FormattableString.Invariant($"LHD({ballNo},{launchTime},{beginX},{beginZ},{launchX},{launchZ},{detTime});");
 	}
 }

@@ -71,12 +71,12 @@ public struct Wall {
 	/// </summary>
 	public string wCode() {
 		string s = "CW(0,";
-		s += xc+","+yc+","+zc+",";
-		s += ln+","+ht+","+th+",";
-		s += an+","+tlt+","+skw+",";
-		s += typ+","+spd+","+spn+",";
-		s += rot+","+bob+","+ppox+","+ppoy+","+ppoz+","+pprx+","+ppry+","+pprz+","+ppdi+",";
-		s += pptt+","+pptb+","+ppdb+","+ppde;
+		s += FormattableString.Invariant($"{xc},{yc},{zc},");
+		s += FormattableString.Invariant($"{ln},{ht},{th},");
+		s += FormattableString.Invariant($"{an},{tlt},{skw},");
+		s += FormattableString.Invariant($"{typ},{spd},{spn},");
+		s += FormattableString.Invariant($"{rot},{bob},{ppox},{ppoy},{ppoz},{pprx},{ppry},{pprz},{ppdi},");
+		s += FormattableString.Invariant($"{pptt},{pptb},{ppdb},{ppde}");
 		s += ");";
 		return s;
 	}

@@ -82,15 +82,15 @@ public struct WallCurved {
 	/// </summary>
 	public string cCode() { // generate 'C' initialization code for wall
 		string s = "CCW(0,";
-		// Floats use their default ToString, which follows the current culture and prints 2f as
-		// "2" with no decimal point.
-		s += xc+","+yc+","+zc+",";
-		s += r1+","+r2+","+sa+","+ea+",";
-		s += ht+","+btm+","+an+","+tlt+","+skw+",";
-		s += typ+","+spd+","+spn+",";
-		s += rot+","+bob+","+ppox+","+ppoy+","+ppoz+","+pprx+","+ppry+","+pprz+","+ppdi+",";
+		// Numbers print in the invariant culture, so the decimal point is always "." whatever the
+		// machine's locale, and 2f prints as "2" with no decimal point.
+		s += FormattableString.Invariant($"{xc},{yc},{zc},");
+		s += FormattableString.Invariant($"{r1},{r2},{sa},{ea},");
+		s += FormattableString.Invariant($"{ht},{btm},{an},{tlt},{skw},");
+		s += FormattableString.Invariant($"{typ},{spd},{spn},");
+		s += FormattableString.Invariant($"{rot},{bob},{ppox},{ppoy},{ppoz},{pprx},{ppry},{pprz},{ppdi},");
 		// The last value has no trailing comma. In all, 28 values follow the leading 0.
-		s += pptt+","+pptb+","+ppdb+","+ppde;	
+		s += FormattableString.Invariant($"{pptt},{pptb},{ppdb},{ppde}");	
 		s += ");";
 		return s;
 	}

@@ -289,17 +289,17 @@ public class WallScript : MonoBehaviour
 
 	public virtual void SetPointB(Vector3 vec)
 	{
-		pointA = vec;
+		pointB = vec;
 	}
 
 	public virtual void SetRotA(Vector3 vec)
 	{
-		pointA = vec;
+		rotA = Quaternion.Euler(vec);
 	}
 
 	public virtual void SetRotB(Vector3 vec)
 	{
-		pointA = vec;
+		rotB = Quaternion.Euler(vec);
 	}
 
 	public virtual void TargetBlast()

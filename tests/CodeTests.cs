@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +8,16 @@ public class CodeTests
 	[Fact]
 	public void LevelCodes()
 	{
+		// The codes read the same on a machine whose decimal separator is a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Assert.Equal("LLD(3,\"Ice\");", new Level(2, 3, "Ice", 1).lCode());
 		Assert.Equal("CCW(0,1.5,0,-2,4,5,15,180,10,0.5,1,2,3,12,0.5,-1,2,2503.5,1,2,3,4,5,6,0.25,1,2,0.5,0.75);",
 			new WallCurved(2, 9, 1.5f, 0, -2, 4, 5, 15, 180, 10, 0.5f, 1, 2, 3, 12, 0.5f, -1, 2, 2503.5f, 1, 2, 3, 4, 5, 6, 0.25f, 1, 2, 0.5f, 0.75f).cCode());
 		Assert.Equal("CW(0,1.5,0,-2,10,20,1,30,45,60,21,0.5,-1,2,2503.5,1,2,3,4,5,6,0.25,1,2,0.5,0.75);",
 			new Wall(2, 9, 1.5f, 0, -2, 10, 20, 1, 30, 45, 60, 21, 0.5f, -1, 2, 2503.5f, 1, 2, 3, 4, 5, 6, 0.25f, 1, 2, 0.5f, 0.75f).wCode());
 		Assert.Equal("LHD(3,1.5,-35,-26,-20,10.25,4);", new Hint(2, 3, 1.5f, -35, -26, -20, 10.25f, 4).hCode());
+		CultureInfo.CurrentCulture = culture;
 		Evnt e = new Evnt(4, 2.5f);
 		Assert.Equal("Event # 4 Event time 2.5", e.eCode());
 		e.Clear();

@@ -53,7 +53,7 @@ public class ScreenTests
 		// The editor's help: a fling goes on after the finger lifts, slows and stops.
 		g.Run("key menu", "click Make A Level", "click Help", "frames 1");
 		Assert.Contains("Box: Custom", g.Run("show"));
-		// 20 px in the last 1/60 s: 1200 px/s, easing to 0 over 0.5 s but cut off at 0.25 s.
+		// 20 px in the last 1/60 s: 1200 px/s, easing to 0 over 0.5 s.
 		g.Run("release 20");
 		float lifted = CameraScript.scrollViewVector.y;
 		g.Run("frames 5");
@@ -61,7 +61,7 @@ public class ScreenTests
 		Assert.InRange(moving - lifted, 89, 91);
 		g.Run("frames 30");
 		float stopped = CameraScript.scrollViewVector.y;
-		Assert.InRange(stopped - moving, 129, 131);
+		Assert.InRange(stopped - moving, 199, 201);
 		g.Run("frames 5");
 		Assert.Equal(stopped, CameraScript.scrollViewVector.y);
 		g.Run("key escape", "frames 1");
