@@ -1,8 +1,4 @@
-using System;
-using System.Linq;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public partial class CameraScript : MonoBehaviour
 {

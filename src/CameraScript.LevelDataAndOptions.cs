@@ -1,7 +1,4 @@
-using System;
-
 using UnityEngine;
-using System.Xml.Serialization;
 
 public partial class CameraScript : MonoBehaviour {
 

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class Evnt

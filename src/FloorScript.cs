@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic; 
-using System.IO.Compression;
-using System;
 
 [System.Serializable]
 public partial class FloorScript:MonoBehaviour

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Sits on a wall piece whose parent carries a WallScript. Hits, blasts and removal are all

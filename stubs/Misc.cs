@@ -85,12 +85,6 @@ namespace UnityEngine
 	}
 }
 
-namespace Boo.Lang.Runtime
-{
-	/// <summary>Present only so that scripts importing this namespace compile.</summary>
-	public static class RuntimeServices { }
-}
-
 namespace UnityScript.Lang
 {
 	/// <summary>The script runtime's untyped, growable array.</summary>
