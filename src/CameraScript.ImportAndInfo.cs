@@ -145,13 +145,13 @@ public partial class CameraScript : MonoBehaviour
 		GUI.skin = guiSkinInfo;
 		SetTMatrix();
 		SetBigBox("Instructions");
-		SetBP((float)(-27), (float)0, (float)37);
+		SetBP(-27, 0, 37);
 		// The screen y is flipped because WorldToScreenPoint counts from the bottom and GUI counts
 		// from the top; dividing by tScale undoes the scale set by SetTMatrix.
-		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)445, (float)570), scrollViewVector, new Rect((float)0, (float)0, (float)425, (float)1960));
+		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 445, 570), scrollViewVector, new Rect(0, 0, 425, 1960));
 		// The content is 1960 tall in a 570 tall view, so it scrolls; the label area must keep the
 		// same height as the scroll content or the end of the text is cut off.
-		GUILayout.BeginArea(new Rect((float)0, (float)0, (float)425, (float)1960));
+		GUILayout.BeginArea(new Rect(0, 0, 425, 1960));
 		GUILayout.Label("The object of Destructage is to directly connect any DestructoBall with the purple ElectroTarget.");
 		GUILayout.Label(guiInfoPics[0]);
 		GUILayout.Label(string.Empty);
@@ -184,13 +184,13 @@ public partial class CameraScript : MonoBehaviour
 		GUILayout.Label("Resolution: " + Screen.width + " X " + Screen.height);
 		GUILayout.EndArea();
 		GUI.EndScrollView();
-		SetBP((float)6.8, (float)0, (float)(-31));
-		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)140, (float)100), "Done"))
+		SetBP(6.8f, 0, -31);
+		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 100), "Done"))
 		{
 			MainLevelScript.optioning = false;
 			infoBox = false;
 			// The info screen is left at timeScale 1, so the game resumes at normal speed.
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 			if (FloorScript.floorPlaying)
 			{
                 // When the floor is playing, this CameraScript is disabled on Done.
@@ -198,8 +198,8 @@ public partial class CameraScript : MonoBehaviour
 				cameraScript.enabled = false;
 			}
 		}
-		SetBP((float)(-21.5), (float)0, (float)(-31));
-		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)260, (float)100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
+		SetBP(-21.5f, 0, -31);
+		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 260, 100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
 	}
 
 	public virtual void ShowInfoTesting()
@@ -207,10 +207,10 @@ public partial class CameraScript : MonoBehaviour
 		GUI.skin = guiSkinInfo;
 		SetTMatrix();
 		SetBigBox("Testing");
-		SetBP((float)(-27), (float)0, (float)37);
+		SetBP(-27, 0, 37);
 		// The testing text is shorter, so the content and area heights are 1430 here.
-		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)445, (float)570), scrollViewVector, new Rect((float)0, (float)0, (float)425, (float)1430));
-		GUILayout.BeginArea(new Rect((float)0, (float)0, (float)425, (float)1430));
+		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 445, 570), scrollViewVector, new Rect(0, 0, 425, 1430));
+		GUILayout.BeginArea(new Rect(0, 0, 425, 1430));
 		GUILayout.Label("You must test a custom level before it is final.");
 		GUILayout.Label(string.Empty);
 		GUILayout.Label("You test a level by simply solving the level. After you hit the target, you will be prompted to save the solution.  If it was too lucky of a solution or a better way would work, select Cancel and try again.");
@@ -225,16 +225,16 @@ public partial class CameraScript : MonoBehaviour
 		GUILayout.Label(string.Empty);
 		GUILayout.EndArea();
 		GUI.EndScrollView();
-		SetBP((float)6.8, (float)0, (float)(-31));
-		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)140, (float)100), "Done"))
+		SetBP(6.8f, 0, -31);
+		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 100), "Done"))
 		{
 			infotesting = false;
 			MainLevelScript.optioning = false;
 			// The testing screen does not disable CameraScript when it closes, unlike ShowInfo.
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 		}
-		SetBP((float)(-21.5), (float)0, (float)(-31));
-		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)260, (float)100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
+		SetBP(-21.5f, 0, -31);
+		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 260, 100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
 	}
 
 	public virtual void ShowInfoCustom()
@@ -242,11 +242,11 @@ public partial class CameraScript : MonoBehaviour
 		GUI.skin = guiSkinInfo;
 		SetTMatrix();
 		SetBigBox("Custom");
-		SetBP((float)(-27), (float)0, (float)37);
+		SetBP(-27, 0, 37);
 		// The custom-level help is the longest, so the scroll content and area are 4180 tall; both
 		// heights must be changed together.
-		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)445, (float)570), scrollViewVector, new Rect((float)0, (float)0, (float)425, (float)4180));
-		GUILayout.BeginArea(new Rect((float)0, (float)0, (float)425, (float)4180));
+		scrollViewVector = GUI.BeginScrollView(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 445, 570), scrollViewVector, new Rect(0, 0, 425, 4180));
+		GUILayout.BeginArea(new Rect(0, 0, 425, 4180));
 		GUILayout.Label("You are able to make your own levels!");
 		GUILayout.Label(string.Empty);
 		GUILayout.Label("Hit Create Level or Edit Level to make your own level.");
@@ -296,15 +296,15 @@ public partial class CameraScript : MonoBehaviour
 		GUILayout.Label(string.Empty);
 		GUILayout.EndArea();
 		GUI.EndScrollView();
-		SetBP((float)6.8, (float)0, (float)(-31));
-		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)140, (float)100), "Done"))
+		SetBP(6.8f, 0, -31);
+		if (GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 100), "Done"))
 		{
 			infocustom = false;
 			MainLevelScript.optioning = false;
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 		}
-		SetBP((float)(-21.5), (float)0, (float)(-31));
-		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, (float)260, (float)100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
+		SetBP(-21.5f, 0, -31);
+		GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 260, 100), "DESTRUCTAGE v1.0.1\nCopyright 2011 by\nBright Anvil Games");
 	}
 
 	public virtual void Main()

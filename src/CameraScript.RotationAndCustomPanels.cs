@@ -8,51 +8,51 @@ public partial class CameraScript : MonoBehaviour
 		// multiClick values 0..4 mean normal editing of the selected wall. Values 5..9 mean
 		// iteration mode, which edits ix, iy and iz instead of the wall.
 		if (multiClick < 5) {
-			SetBP (-(24.2f), 0, -(19.0f));
+			SetBP (-24.2f, 0, -19.0f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "Wall Rotation");
-			SetBP (-(24.3f), 0, -(22.5f));
+			SetBP (-24.3f, 0, -22.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "X Rot: " + currWRtX);
-			SetBP (-(23.0f), 0, -(26.0f));
+			SetBP (-23.0f, 0, -26.0f);
 			// The int cast truncates the slider value toward zero, so rotation always holds whole
 			// degrees.
-			currWRtX = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)currWRtX, -180, 180);
-			SetBP (-(23.9f), 0, -(29.5f));
+			currWRtX = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), currWRtX, -180, 180);
+			SetBP (-23.9f, 0, -29.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "Y Rot: " + currWRtY);
-			SetBP (-(22.7f), 0, -(33.0f));
-			currWRtY = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)currWRtY, -180, 180);
-			SetBP (-(23.6f), 0, -(36.5f));
+			SetBP (-22.7f, 0, -33.0f);
+			currWRtY = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), currWRtY, -180, 180);
+			SetBP (-23.6f, 0, -36.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "Z Rot: " + currWRtZ);
-			SetBP (-(22.4f), 0, -(40.0f));
-			currWRtZ = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)currWRtZ, -180, 180);
+			SetBP (-22.4f, 0, -40.0f);
+			currWRtZ = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), currWRtZ, -180, 180);
 			// Each step button is drawn only while a step stays within -180..180, so the buttons
 			// can never push the angle out of the slider's range.
 			if (currWRtX > -180) { // Left buttons
-				SetBP (-(21.8f), 0, -(21.8f));
+				SetBP (-21.8f, 0, -21.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					currWRtX--;
 			}
 			if (currWRtX < 180) { // Right buttons
-				SetBP (-(3.0f), 0, -(21.8f));
+				SetBP (-3.0f, 0, -21.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					currWRtX++;
 			}
 			if (currWRtY > -180) {
-				SetBP (-(21.6f), 0, -(28.8f));
+				SetBP (-21.6f, 0, -28.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					currWRtY--;
 			}
 			if (currWRtY < 180) {
-				SetBP (-(3.0f), 0, -(28.9f));
+				SetBP (-3.0f, 0, -28.9f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					currWRtY++;
 			}
 			if (currWRtZ > -180) {
-				SetBP (-(21.4f), 0, -(35.8f));
+				SetBP (-21.4f, 0, -35.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					currWRtZ--;
 			}
 			if (currWRtZ < 180) {
-				SetBP (-(3.0f), 0, -(36.0f));
+				SetBP (-3.0f, 0, -36.0f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					currWRtZ++;
 			}
@@ -61,53 +61,53 @@ public partial class CameraScript : MonoBehaviour
 			if (currGO != null)
 				currGO.transform.Find ("Cube").rotation = Quaternion.Euler (currWRtX, currWRtY, currWRtZ);
 		} else {
-			SetBP (-(24.2f), 0, -(19.0f));
+			SetBP (-24.2f, 0, -19.0f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "** Rotate Iteration **", guiSkinMult.label);
-			SetBP (-(24.3f), 0, -(22.5f));
+			SetBP (-24.3f, 0, -22.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "X Rot: " + ix, guiSkinMult.label);
-			SetBP (-(23.0f), 0, -(26.0f));
-			ix = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)ix, -180, 180);
-			SetBP (-(23.9f), 0, -(29.5f));
+			SetBP (-23.0f, 0, -26.0f);
+			ix = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), ix, -180, 180);
+			SetBP (-23.9f, 0, -29.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "Y Rot: " + iy, guiSkinMult.label);
-			SetBP (-(22.7f), 0, -(33.0f));
-			iy = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)iy, -180, 180);
-			SetBP (-(23.6f), 0, -(36.5f));
+			SetBP (-22.7f, 0, -33.0f);
+			iy = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), iy, -180, 180);
+			SetBP (-23.6f, 0, -36.5f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 25), "Z Rot: " + iz, guiSkinMult.label);
-			SetBP (-(22.4f), 0, -(40.0f));
-			iz = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), (float)iz, -180, 180);
+			SetBP (-22.4f, 0, -40.0f);
+			iz = (int)GUI.HorizontalSlider (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235, 20), iz, -180, 180);
 			if (ix > -180) { // Left buttons
-				SetBP (-(21.8f), 0, -(21.8f));
+				SetBP (-21.8f, 0, -21.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					ix--;
 			}
 			if (ix < 180) { // Right buttons
-				SetBP (-(3.0f), 0, -(21.8f));
+				SetBP (-3.0f, 0, -21.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					ix++;
 			}
 			if (iy > -180) {
-				SetBP (-(21.6f), 0, -(28.8f));
+				SetBP (-21.6f, 0, -28.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					iy--;
 			}
 			if (iy < 180) {
-				SetBP (-(3.0f), 0, -(28.9f));
+				SetBP (-3.0f, 0, -28.9f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					iy++;
 			}
 			if (iz > -180) {
-				SetBP (-(21.4f), 0, -(35.8f));
+				SetBP (-21.4f, 0, -35.8f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), leftIcon))
 					iz--;
 			}
 			if (iz < 180) {
-				SetBP (-(3.0f), 0, -(36.0f));
+				SetBP (-3.0f, 0, -36.0f);
 				if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 35, 35), rightIcon))
 					iz++;
 			}
 		}
 
-		SetBP (4.1f, 0, -(19.0f));
+		SetBP (4.1f, 0, -19.0f);
 		if (multiClick < 5)
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 160), "Rotation ranges from -180 to 180 degrees");
 		else {
@@ -143,14 +143,14 @@ public partial class CameraScript : MonoBehaviour
 			return;
 
 		if (multiClick < 5) {
-			SetBP (4.0f, 0, -(35.7f));
+			SetBP (4.0f, 0, -35.7f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 48), "Done"))
 				customState = 2;
 		} else {
-			SetBP (4.0f, 0, -(29.1f));
+			SetBP (4.0f, 0, -29.1f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "Cancel", guiSkinMult.button))
 				multiClick = 0;
-			SetBP (4.0f, 0, -(36.0f));
+			SetBP (4.0f, 0, -36.0f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "APPLY", guiSkinMult.button)) {
 				// Set before the coroutine starts, so no second APPLY can be queued while one is
 				// running.
@@ -196,11 +196,11 @@ public partial class CameraScript : MonoBehaviour
 			// Turns off the cursor while this panel is open. Done turns it back on, but only when
 			// editingwall is set.
 			cursorLive = false;
-			SetBP (-(24.2f), 0, -(19.0f));
+			SetBP (-24.2f, 0, -19.0f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), "Custom Animation");
-			SetBP (-(24.0f), 0, -(23.1f));
+			SetBP (-24.0f, 0, -23.1f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), "Set Offsets");
-			SetBP (-(23.8f), 0, -(27.3f));
+			SetBP (-23.8f, 0, -27.3f);
 			currWPosString = "Pos(" + flFor (currppox) + "," + flFor (currppoy) + "," + flFor (currppoz) + ")";
 			// A field uses the toggled skin once its text differs from the all-zero text. The
 			// comparison depends on flFor printing zero as "0".
@@ -210,18 +210,18 @@ public partial class CameraScript : MonoBehaviour
 				txtZ = flFor (currppoz);
 				customState = 28;
 			}
-			SetBP (-(23.6f), 0, -(31.2f));
+			SetBP (-23.6f, 0, -31.2f);
 			currWRtString = "Rot(" + currpprx + "," + currppry + "," + currpprz + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Rot(0,0,0)") ? guiSkinTog.button : guiSkinCustom.button))
 				customState = 29;
-			SetBP (-(23.4f), 0, -(35.1f));
+			SetBP (-23.4f, 0, -35.1f);
 			currWRtString = "Times(" + flFor (currpptt) + "," + flFor (currpptb) + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Times(0,0)") ? guiSkinTog.button : guiSkinCustom.button)) {
 				txtX = flFor (currpptt);
 				txtY = flFor (currpptb);
 				customState = 30;
 			}
-			SetBP (-(23.2f), 0, -(38.9f));
+			SetBP (-23.2f, 0, -38.9f);
 			currWRtString = "Delay(" + flFor (currppdi) + "," + flFor (currppdb) + "," + flFor (currppde) + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Delay(0,0,0)") ? guiSkinTog.button : guiSkinCustom.button)) {
 				txtX = flFor (currppdi);
@@ -238,7 +238,7 @@ public partial class CameraScript : MonoBehaviour
 				currWCustom = false;
 			else if (currpptt <= 0 || !(currpptb > 0))
 				currWCustom = false;
-			SetBP (8.9f, 0, -(35.1f));
+			SetBP (8.9f, 0, -35.1f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 35), "Clear", (currWCustom) ? guiSkinTog.button : guiSkinCustom.button))
 				customState = 40;
 
@@ -260,11 +260,11 @@ public partial class CameraScript : MonoBehaviour
 			}
 		} else {
 			cursorLive = false;
-			SetBP (-(24.2f), 0, -(19.0f));
+			SetBP (-24.2f, 0, -19.0f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), "Custom Animation", guiSkinMult.label);
-			SetBP (-(24.0f), 0, -(23.1f));
+			SetBP (-24.0f, 0, -23.1f);
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), "Set Offsets", guiSkinMult.label);
-			SetBP (-(23.8f), 0, -(27.3f));
+			SetBP (-23.8f, 0, -27.3f);
 			currWPosString = "Pos(" + flFor (currppox) + "," + flFor (currppoy) + "," + flFor (currppoz) + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWPosString, (currWPosString != "Pos(0,0,0)") ? guiSkinTog.button : guiSkinCustom.button)) {
 				txtX = flFor (currppox);
@@ -272,18 +272,18 @@ public partial class CameraScript : MonoBehaviour
 				txtZ = flFor (currppoz);
 				customState = 28;
 			}
-			SetBP (-(23.6f), 0, -(31.2f));
+			SetBP (-23.6f, 0, -31.2f);
 			currWRtString = "Rot(" + currpprx + "," + currppry + "," + currpprz + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Rot(0,0,0)") ? guiSkinTog.button : guiSkinCustom.button))
 				customState = 29;
-			SetBP (-(23.4f), 0, -(35.1f));
+			SetBP (-23.4f, 0, -35.1f);
 			currWRtString = "Times(" + flFor (currpptt) + "," + flFor (currpptb) + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Times(0,0)") ? guiSkinTog.button : guiSkinCustom.button)) {
 				txtX = flFor (currpptt);
 				txtY = flFor (currpptb);
 				customState = 30;
 			}
-			SetBP (-(23.2f), 0, -(38.9f));
+			SetBP (-23.2f, 0, -38.9f);
 			currWRtString = "Delay(" + flFor (currppdi) + "," + flFor (currppdb) + "," + flFor (currppde) + ")";
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 300, 35), currWRtString, (currWRtString != "Delay(0,0,0)") ? guiSkinTog.button : guiSkinCustom.button)) {
 				txtX = flFor (currppdi);
@@ -312,7 +312,7 @@ public partial class CameraScript : MonoBehaviour
 			}
 		}
 
-		SetBP (9.23f, 0, -(19.0f));
+		SetBP (9.23f, 0, -19.0f);
 		if (multiClick < 5)
 			GUI.Label (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 150), "Both Times and at least 1 Pos or Rot must be set");
 		else
@@ -327,7 +327,7 @@ public partial class CameraScript : MonoBehaviour
 		}
 
 		if (multiClick < 5) {
-			SetBP (8.85f, 0, -(39.0f));
+			SetBP (8.85f, 0, -39.0f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 35), "Done")) {
 				// When editing a wall, Done reloads it and removes the temporary currGO2 before
 				// control returns to state 2.
@@ -340,11 +340,11 @@ public partial class CameraScript : MonoBehaviour
 				customState = 2;
 			}
 		} else {
-			SetBP (8.85f, 0, -(29.1f));
+			SetBP (8.85f, 0, -29.1f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 60), "Cancel", guiSkinMult.button)) {
 				multiClick = 0;				
 			}
-			SetBP (8.85f, 0, -(36.0f));
+			SetBP (8.85f, 0, -36.0f);
 			if (GUI.Button (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 140, 60), "APPLY", guiSkinMult.button)) {
 				ApplyAllLevelCustom ();
 			}

@@ -12,15 +12,15 @@ public partial class CameraScript : MonoBehaviour
 		string s;
         if( multiClick < 5)
         {
-		    SetBP( -24.2f, 0, (float)-19);
+		    SetBP( -24.2f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 35), "Curved Wall Size");
-	        SetBP( -24, 0, (float)-22);
+	        SetBP( -24, 0, -22);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Radius");
             if( !(currWDTH >= 0))
                 currWDTH = 0;
             if( finetuning)
             {
-		        SetBP( -6.3f, 0, (float)-22.2f);
+		        SetBP( -6.3f, 0, -22.2f);
 		        txtO = txtX;
 		        txtX = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtX);
                 float1 = currR2;
@@ -64,7 +64,7 @@ public partial class CameraScript : MonoBehaviour
             }
             else
             {
-		        SetBP( -6.3f, 0, (float)-22.2f);
+		        SetBP( -6.3f, 0, -22.2f);
 			    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), flFor(currR2)))
                 {
 				    txtX = flFor(currR2);
@@ -73,7 +73,7 @@ public partial class CameraScript : MonoBehaviour
 			    // The slider range grows to the current radius when a typed value goes above 25.
 			    // This keeps the slider from snapping a larger radius back down to 25.
 			    maxValue = (currR2 <= 25 ? 25 : currR2);
-		        SetBP( -22.8f, 0, (float)-26);
+		        SetBP( -22.8f, 0, -26);
 			    float1 = currR2;
 			    currR2 = GUI.HorizontalSlider (new Rect (bPoint.x/tScale, (Screen.height - bPoint.y)/tScale, 235, 20), 
 			                                   currR2, 0.5f, maxValue);
@@ -88,9 +88,9 @@ public partial class CameraScript : MonoBehaviour
 				    redoWall = true;
 			    }
 			}
-	        SetBP( -23.7f, 0, (float)-28.2f);
+	        SetBP( -23.7f, 0, -28.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Thick (1)");
-	        SetBP( -6.3f, 0, (float)-28.4f);
+	        SetBP( -6.3f, 0, -28.4f);
 		    txtO = txtY;
 		    txtY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtY);
 			if( txtY != flFor( currWDTH))
@@ -118,10 +118,10 @@ public partial class CameraScript : MonoBehaviour
 				        if( editingwall)
 					        redoWall = true;
 				    }
-	        SetBP( -23.7f, 0, (float)-32.1f);
+	        SetBP( -23.7f, 0, -32.1f);
 
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 125, 35), "SA " + currSA);
-	        SetBP( -22.7f, 0, (float)-35.1f);
+	        SetBP( -22.7f, 0, -35.1f);
 			// Angles are stored in degrees but the slider works in 15-degree steps from 0 to 24,
 			// which is 0 to 360 degrees. For example, 100 degrees maps to step 6 and is saved back
 			// as 90. So a typed value off the step is snapped the first time this panel draws.
@@ -132,10 +132,10 @@ public partial class CameraScript : MonoBehaviour
 				currSA = int1*15;
 				redoWall = true;
 			}
-	        SetBP( -9.8f, 0, (float)-32.1f);
+	        SetBP( -9.8f, 0, -32.1f);
 
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 125, 35), "EA " + currEA);
-	        SetBP( -8.8f, 0, (float)-35.1f);
+	        SetBP( -8.8f, 0, -35.1f);
 			int1 = (int)(currEA/15);
 			int1 = (int)GUI.HorizontalSlider (new Rect (bPoint.x/tScale, (Screen.height - bPoint.y)/tScale, 115, 20), int1, 0, 24);
 			if( int1*15 != currEA)
@@ -143,9 +143,9 @@ public partial class CameraScript : MonoBehaviour
 				currEA = int1*15;
 				redoWall = true;
 			}
-		    SetBP( -23.4f, 0, (float)-37.2f);
+		    SetBP( -23.4f, 0, -37.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 40, 35), "Ht");
-		    SetBP( -19, 0, (float)-37.4f);
+		    SetBP( -19, 0, -37.4f);
 		    txtO = txtHT;
 		    txtHT = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 70, 30), txtHT);
 			if( txtHT != flFor( currHT))
@@ -166,9 +166,9 @@ public partial class CameraScript : MonoBehaviour
 			            if( editingwall)
 				            redoWall = true;
 				    }
-		    SetBP( -9.4f, 0, (float)-37.2f);
+		    SetBP( -9.4f, 0, -37.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 50, 35), "Btm");
-		    SetBP( -4, 0, (float)-37.4f);
+		    SetBP( -4, 0, -37.4f);
 		    txtO = txtBTM;
 		    txtBTM = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 70, 30), txtBTM);
 			if( txtBTM != flFor( currBTM))
@@ -200,36 +200,36 @@ public partial class CameraScript : MonoBehaviour
         }
         else
         {
-		    SetBP( -24.2f, 0, (float)-19);
+		    SetBP( -24.2f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 35), "Copy Position Offset");
-	        SetBP( -24, 0, (float)-24);
+	        SetBP( -24, 0, -24);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "X Coordinate");
-	        SetBP( -6.3f, 0, (float)-24.2f);
+	        SetBP( -6.3f, 0, -24.2f);
 		    txtO = txtXX;
 		    txtXX = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtXX);
 			// The offset fields are only parsed when their text changed this frame. Text that
 			// won't parse counts as an offset of 0.
 			if( txtO != txtXX && !float.TryParse( txtXX, out copyX))
 				copyX = 0;
-	        SetBP( -23.7f, 0, (float)-30.1f);
+	        SetBP( -23.7f, 0, -30.1f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Y Coordinate");
-	        SetBP( -6.3f, 0, (float)-30.3f);
+	        SetBP( -6.3f, 0, -30.3f);
 		    txtO = txtYY;
 		    txtYY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtYY);
 			if( txtO != txtYY && !float.TryParse( txtYY, out copyY))
 				copyY = 0;
-		    SetBP( -23.4f, 0, (float)-36.2f);
+		    SetBP( -23.4f, 0, -36.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Z Coordinate");
-		    SetBP( -6.2f, 0, (float)-36.4f);
+		    SetBP( -6.2f, 0, -36.4f);
 		    txtO = txtZZ;
 		    txtZZ = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtZZ);
 			if( txtO != txtZZ && !float.TryParse( txtZZ, out copyZ))
 				copyZ = 0;
 
-	        SetBP( 4.1f, 0, (float)-19);
+	        SetBP( 4.1f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 160), "Copy Wall?", guiSkinMult.label );
         }
-	    SetBP( 4.1f, 0, (float)-19);
+	    SetBP( 4.1f, 0, -19);
         if( multiClick < 5)
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 160), "Start and End Angles are stepped at 15. Rotation values can be degrees.");
         else
@@ -260,16 +260,16 @@ public partial class CameraScript : MonoBehaviour
 
         if( multiClick < 5)
         {
-		    SetBP( 4, 0, (float)-35.7f);
+		    SetBP( 4, 0, -35.7f);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 48), "Done"))
 			    customState = 2;
 	    }
 	    else
 	    {
-		    SetBP( 4, 0, (float)-29.1f);
+		    SetBP( 4, 0, -29.1f);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "Done", guiSkinMult.button))
 			    multiClick = 0;
-		    SetBP( 4, 0, (float)-36);
+		    SetBP( 4, 0, -36);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "COPY", guiSkinMult.button))
 			    if(  copyX != 0 || copyY != 0 || copyZ != 0)
 			    {
@@ -293,13 +293,13 @@ public partial class CameraScript : MonoBehaviour
 		string s;
         if( multiClick < 5)
         {
-		    SetBP( -24.2f, 0, (float)-19);
+		    SetBP( -24.2f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 35), "Wall Size");
-	        SetBP( -24, 0, (float)-23);
+	        SetBP( -24, 0, -23);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Width");
             if( finetuning)
             {
-		        SetBP( -6.3f, 0, (float)-23.2f);
+		        SetBP( -6.3f, 0, -23.2f);
 		        txtO = txtX;
 		        txtX = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtX);
 			    if( txtX != flFor( currWScX))
@@ -331,7 +331,7 @@ public partial class CameraScript : MonoBehaviour
             }
             else
             {
-		        SetBP( -6.3f, 0, (float)-23.2f);
+		        SetBP( -6.3f, 0, -23.2f);
 			    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), flFor(currWScX)))
                 {
 				    txtX = flFor(currWScX);
@@ -340,7 +340,7 @@ public partial class CameraScript : MonoBehaviour
 			    // As with the radius, the slider range grows to the current width when it is above
 			    // 50. This stops a typed width from being cut back to 50.
 			    maxValue = (currWScX <= 50 ? 50 : currWScX);
-		        SetBP( -22.8f, 0, (float)-27.5f);
+		        SetBP( -22.8f, 0, -27.5f);
 			    currWScX = GUI.HorizontalSlider (new Rect (bPoint.x/tScale, (Screen.height - bPoint.y)/tScale, 235, 20), 
 			                                   currWScX, 0, maxValue);
 			    // Unlike the text fields, the slider path does not move dTrans or windowRect, and
@@ -349,9 +349,9 @@ public partial class CameraScript : MonoBehaviour
 			    if( editingwall)
 				    currGO.transform.Find( "Cube").localScale = new Vector3( currWScX, currWScY, currWScZ);
 			}
-	        SetBP( -23.7f, 0, (float)-32.1f);
+	        SetBP( -23.7f, 0, -32.1f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Height (10)");
-	        SetBP( -6.3f, 0, (float)-32.3f);
+	        SetBP( -6.3f, 0, -32.3f);
 			txtO = txtY;
 		    txtY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtY);
 			if( txtY != flFor( currWScY))
@@ -377,9 +377,9 @@ public partial class CameraScript : MonoBehaviour
 					        currGO.transform.Find( "Cube").localScale = new Vector3( currWScX, currWScY, currWScZ);
 				        windowRect = new Rect(bPoint.x / tScale - 25, (Screen.height - bPoint.y) / tScale-25,50,50);
 				    }
-		    SetBP( -23.4f, 0, (float)-37.2f);
+		    SetBP( -23.4f, 0, -37.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Thick (1)");
-		    SetBP( -6.2f, 0, (float)-37.4f);
+		    SetBP( -6.2f, 0, -37.4f);
 		    txtO = txtZ;
 		    txtZ = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtZ);
 			if( txtZ != flFor( currWScZ))
@@ -408,34 +408,34 @@ public partial class CameraScript : MonoBehaviour
         }
         else
         {
-		    SetBP( -24.2f, 0, (float)-19);
+		    SetBP( -24.2f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 255, 35), "Copy Position Offset");
-	        SetBP( -24, 0, (float)-24);
+	        SetBP( -24, 0, -24);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "X Coordinate");
-	        SetBP( -6.3f, 0, (float)-24.2f);
+	        SetBP( -6.3f, 0, -24.2f);
 		    txtO = txtXX;
 		    txtXX = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtXX);
 			if( txtO != txtXX && !float.TryParse( txtXX, out copyX))
 				copyX = 0;
-	        SetBP( -23.7f, 0, (float)-30.1f);
+	        SetBP( -23.7f, 0, -30.1f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Y Coordinate");
-	        SetBP( -6.3f, 0, (float)-30.3f);
+	        SetBP( -6.3f, 0, -30.3f);
 		    txtO = txtYY;
 		    txtYY = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtYY);
 			if( txtO != txtYY && !float.TryParse( txtYY, out copyY))
 				copyY = 0;
-		    SetBP( -23.4f, 0, (float)-36.2f);
+		    SetBP( -23.4f, 0, -36.2f);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 160, 35), "Z Coordinate");
-		    SetBP( -6.2f, 0, (float)-36.4f);
+		    SetBP( -6.2f, 0, -36.4f);
 		    txtO = txtZZ;
 		    txtZZ = GUI.TextField(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90, 30), txtZZ);
 			if( txtO != txtZZ && !float.TryParse( txtZZ, out copyZ))
 				copyZ = 0;
 
-	        SetBP( 4.1f, 0, (float)-19);
+	        SetBP( 4.1f, 0, -19);
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 160), "Copy Wall?", guiSkinMult.label );
         }
-	    SetBP( 4.1f, 0, (float)-19);
+	    SetBP( 4.1f, 0, -19);
         if( multiClick < 5)
 		    GUI.Label(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 160), "Changing the height may also mean changing the Y Pos. Default center is y = 5" );
         else
@@ -462,16 +462,16 @@ public partial class CameraScript : MonoBehaviour
 	    }
         if( multiClick < 5)
         {
-		    SetBP( 4, 0, (float)-35.7f);
+		    SetBP( 4, 0, -35.7f);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 48), "Done"))
 			    customState = 2;
 	    }
 	    else
 	    {
-		    SetBP( 4, 0, (float)-29.1f);
+		    SetBP( 4, 0, -29.1f);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "Done", guiSkinMult.button))
 			    multiClick = 0;
-		    SetBP( 4, 0, (float)-36);
+		    SetBP( 4, 0, -36);
 		    if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 60), "COPY", guiSkinMult.button))
 			    if(  copyX != 0 || copyY != 0 || copyZ != 0)
 			    {

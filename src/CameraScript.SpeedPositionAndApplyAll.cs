@@ -25,7 +25,7 @@ public partial class CameraScript : MonoBehaviour
 				txtO = txtX;
 				print ("hello");
 				print (txtX);
-				txtX = (GUI.TextField (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 40f), txtX));
+				txtX = GUI.TextField (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 40f), txtX);
 				if (float.TryParse(txtX, out float1))
 				{
 				}
@@ -61,7 +61,7 @@ public partial class CameraScript : MonoBehaviour
 				}
 				SetBP(-22.8f, 0, -29.5f);
 				// The cast truncates toward zero, so dragging to 3.7 gives 3 and -2.5 gives -2.
-				int1 = (int)GUI.HorizontalSlider(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235f, 40f), (float)int1, -10f, 10f);
+				int1 = (int)GUI.HorizontalSlider(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235f, 40f), int1, -10f, 10f);
 				if (currWSpeed != int1)
 				{
 					redoWall = true;
@@ -138,7 +138,7 @@ public partial class CameraScript : MonoBehaviour
 					finetuning = true;
 				}
 				SetBP(-22.8f, 0, -29.5f);
-				int1 = (int)GUI.HorizontalSlider(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235f, 40f), (float)int1, -10f, 10f);
+				int1 = (int)GUI.HorizontalSlider(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 235f, 40f), int1, -10f, 10f);
 				if (currWSpeed != int1)
 				{
 					redoWall = true;

@@ -249,7 +249,7 @@ public partial class CameraScript : MonoBehaviour {
 				for (i=0; i<FloorScript.CustomWalls.Count; i++) {
 					// The entry is copied out, changed and written back by index, which keeps the
 					// update working even when Wall is a value type.
-					Wall cwall = (Wall)FloorScript.CustomWalls[i];
+					Wall cwall = FloorScript.CustomWalls[i];
 					if (cwall.usn == currUsn) {
 						cwall.xc = currWPosX;
 						cwall.yc = currWPosY;
@@ -282,7 +282,7 @@ public partial class CameraScript : MonoBehaviour {
 				}
 			}else   {
 				for (i=0; i<FloorScript.CustomCurvedWalls.Count; i++) {
-					WallCurved cwall = (WallCurved)FloorScript.CustomCurvedWalls[i];
+					WallCurved cwall = FloorScript.CustomCurvedWalls[i];
 					if (cwall.usn == currUsn) {
 						cwall.xc = currWPosX;
 						cwall.yc = currWPosY;
@@ -330,7 +330,7 @@ public partial class CameraScript : MonoBehaviour {
 		if (activeUsn > 0) {
 			if (!currIsCurved) {
 				for (i=0; i<FloorScript.CustomWalls.Count; i++) {
-					Wall cwall = (Wall)FloorScript.CustomWalls[i];
+					Wall cwall = FloorScript.CustomWalls[i];
 					if (cwall.usn == activeUsn) {
 						currUsn = activeUsn;
 						currWPosX = cwall.xc;
@@ -363,7 +363,7 @@ public partial class CameraScript : MonoBehaviour {
 				}
 			}else   {
 				for (i=0; i<FloorScript.CustomCurvedWalls.Count; i++) {
-					WallCurved cwall = (WallCurved)FloorScript.CustomCurvedWalls[i];
+					WallCurved cwall = FloorScript.CustomCurvedWalls[i];
 					if (cwall.usn == activeUsn) {
 						currUsn = activeUsn;
 						currWPosX = cwall.xc;
@@ -424,7 +424,7 @@ public partial class CameraScript : MonoBehaviour {
 				if (k >= UsnList.Count) {
 					k = 0;
 				}
-				activeUsn = ((int)UsnList[k]);
+				activeUsn = UsnList[k];
 			}
 		}
 	}
@@ -459,7 +459,7 @@ public partial class CameraScript : MonoBehaviour {
 				if (k < 0) {
 					k = UsnList.Count - 1;
 				}
-				activeUsn = ((int)UsnList[k]);
+				activeUsn = UsnList[k];
 			}
 		}
 	}
@@ -528,20 +528,20 @@ public partial class CameraScript : MonoBehaviour {
 		if (FloorScript.CustomWalls.Count > 0) {
 			for (i=0; i<FloorScript.CustomWalls.Count; i++) {
 				if (FloorScript.CustomWalls[i].level == currCustomLevel) {
-					UsnList.Add(((int)FloorScript.CustomWalls[i].usn));
+					UsnList.Add(FloorScript.CustomWalls[i].usn);
 				}
 			}
 		}
 		if (FloorScript.CustomCurvedWalls.Count > 0) {
 			for (i=0; i<FloorScript.CustomCurvedWalls.Count; i++) {
 				if (FloorScript.CustomCurvedWalls[i].level == currCustomLevel) {
-					UsnList.Add(((int)FloorScript.CustomCurvedWalls[i].usn));
+					UsnList.Add(FloorScript.CustomCurvedWalls[i].usn);
 				}
 			}
 		}
 		UsnList.Sort();
 		if (UsnList.Count > 0) {
-			activeUsn = ((int)UsnList[UsnList.Count - 1]);
+			activeUsn = UsnList[UsnList.Count - 1];
 		}
 		print(activeUsn);
 		print(UsnList);
@@ -879,10 +879,10 @@ public partial class CameraScript : MonoBehaviour {
 		currWPosY = Mathf.Round(currWPosY*100)/100;
 		currWPosZ = Mathf.Round(currWPosZ*100)/100;
 		if (currIsCurved) {
-			floorScript.CCW(currUsn, currWPosX, currWPosY, currWPosZ, currR1, currR2, (int)currSA, (int)currEA, currHT, currBTM, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, (float)currpprx, (float)currppry, (float)currpprz, currppdi, currpptt, currpptb, currppdb, currppde);
+			floorScript.CCW(currUsn, currWPosX, currWPosY, currWPosZ, currR1, currR2, (int)currSA, (int)currEA, currHT, currBTM, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, currpprx, currppry, currpprz, currppdi, currpptt, currpptb, currppdb, currppde);
 			FloorScript.CustomCurvedWalls.Add(new WallCurved(currCustomLevel, currUsn, currWPosX, currWPosY, currWPosZ, currR1, currR2, (int)currSA, (int)currEA, currHT, currBTM, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, currpprx, currppry, currpprz, currppdi, currpptt, currpptb, currppdb, currppde));
 		}else   {
-			floorScript.CW(currUsn, currWPosX, currWPosY, currWPosZ, currWScX, currWScY, currWScZ, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, (float)currpprx, (float)currppry, (float)currpprz, currppdi, currpptt, currpptb, currppdb, currppde);
+			floorScript.CW(currUsn, currWPosX, currWPosY, currWPosZ, currWScX, currWScY, currWScZ, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, currpprx, currppry, currpprz, currppdi, currpptt, currpptb, currppdb, currppde);
 			FloorScript.CustomWalls.Add(new Wall(currCustomLevel, currUsn, currWPosX, currWPosY, currWPosZ, currWScX, currWScY, currWScZ, currWRtY, currWRtX, currWRtZ, currWType, currWSpeed, currWSpin, currWRot, currWBob, currppox, currppoy, currppoz, currpprx, currppry, currpprz, currppdi, currpptt, currpptb, currppdb, currppde));
 		}
 		// State 23 keeps currGO2; every other state discards it once the new wall exists.
