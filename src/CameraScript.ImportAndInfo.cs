@@ -194,8 +194,7 @@ public partial class CameraScript : MonoBehaviour
 			if (FloorScript.floorPlaying)
 			{
                 // When the floor is playing, this CameraScript is disabled on Done.
-                CameraScript cameraScript = GetComponent(typeof(CameraScript)) as CameraScript;
-				cameraScript.enabled = false;
+				(GetComponent(typeof(CameraScript)) as CameraScript).enabled = false;
 			}
 		}
 		SetBP(-21.5f, 0, -31);

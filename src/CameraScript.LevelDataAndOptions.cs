@@ -63,7 +63,6 @@ public partial class CameraScript : MonoBehaviour {
 	public  virtual void EmailLevel(){		// very handy.. operates hte code that emails the current level code. Not currently advertised
 		int i;
 		string p = null;
-		Hint h = null;
 		
 		bool InEditor=Application.isEditor;		
 		eml = "";		

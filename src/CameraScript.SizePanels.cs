@@ -244,7 +244,7 @@ public partial class CameraScript : MonoBehaviour
 		    // Each press of the blank button over the hint text moves multiClick up one, wrapping
 		    // from 10 back to 0. So it takes five presses from 0 to reach the copy panel. A value
 		    // of -1 hides this button and holds the panel where it is.
-		    multiClick = ++multiClick;
+		    multiClick++;
             print( multiClick);
 		    if( multiClick > 9)
 			    multiClick = 0;
@@ -449,7 +449,7 @@ public partial class CameraScript : MonoBehaviour
             ;
         else if( GUI.Button(new Rect(bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 187, 95), "", guiSkinOptions.button))
 	    {
-		    multiClick = ++multiClick;
+		    multiClick++;
             print( multiClick);
 		    if( multiClick > 9)
 			    multiClick = 0;

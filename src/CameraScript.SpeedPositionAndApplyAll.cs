@@ -26,9 +26,7 @@ public partial class CameraScript : MonoBehaviour
 				print ("hello");
 				print (txtX);
 				txtX = GUI.TextField (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 40f), txtX);
-				if (float.TryParse(txtX, out float1))
-				{
-				}
+				float.TryParse(txtX, out float1);
 				// Reparse only when the text differs from the current speed. This avoids
 				// rebuilding the wall every frame while the value is unchanged.
 				if (float1 != currWSpeed)
@@ -110,9 +108,7 @@ public partial class CameraScript : MonoBehaviour
 				SetBP(-6.3f, 0, -23.2f);
 				txtO = txtX;
 				txtX = GUI.TextField (new Rect (bPoint.x / tScale, (Screen.height - bPoint.y) / tScale, 90f, 40f), txtX, guiSkinMult.textField);
-				if (float.TryParse(txtX, out float1))
-				{
-				}
+				float.TryParse(txtX, out float1);
 				if (float1 != currWSpeed)
 					if (float.TryParse(txtX, out currWSpeed))
 				{
@@ -445,11 +441,8 @@ public partial class CameraScript : MonoBehaviour
 		if(x == 0 && y == 0 && z == 0) yield break;
 		int add = 0;
 		string axis = GetCoord(x, y, z);
-		int i = 0;
 		float div;
 		int end;
-		Wall w2;
-		WallCurved w3;
 		float step;
 		
 		// The current wall goes into the list first, so the copies are added after it.
@@ -457,7 +450,6 @@ public partial class CameraScript : MonoBehaviour
 		
 		if(axis == "X")
 		{
-			i = currWRtX;
 			add = ix;
 			// Integer division. With ix = 30: end = 6 and div = 6, so 5 copies at 30, 60, ... 150
 			// degrees, one every 2/6 ≈ 0.33 s. A step that doesn't divide 180 truncates; 7 gives
@@ -486,7 +478,6 @@ public partial class CameraScript : MonoBehaviour
 		}
 		else if(axis == "Y")
 		{
-			i = currWRtY;
 			
 			add = iy;
 			end = (180 / iy);
@@ -509,7 +500,6 @@ public partial class CameraScript : MonoBehaviour
 		}
 		else if(axis == "Z")
 		{
-			i = currWRtZ;
 			add = iz;
 			end = (180 / iz);
 			div = (180 / iz);

@@ -463,9 +463,8 @@ public class WallScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetToBob(float bs)
 	{
-	  float temp = Mathf.Floor(bs/100);
-	  bobPausePercent = temp; //percent
-	  bobbing = (bs - (temp*100));
+	  bobPausePercent = Mathf.Floor(bs/100); //percent
+	  bobbing = (bs - (bobPausePercent*100));
 
 	}
 
