@@ -64,7 +64,7 @@ public class BallScript : MonoBehaviour
 		FloorScript.GameBallState[ballNo] = 0;
 		// Kinematic stops physics moving the ball until it is launched again.
 		ball.rigidbody.isKinematic = true;
-		ball.rotation = Quaternion.Euler(0,0,0);
+		ball.rotation = Quaternion.identity;
 		// Each ball rests at its own z slot, three units apart, from -32 for red to -23 for
 		// orange.
 		ball.position = new Vector3 ( -35 , 5 , zz );

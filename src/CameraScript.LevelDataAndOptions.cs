@@ -224,7 +224,7 @@ public partial class CameraScript : MonoBehaviour {
 		tScale = Screen.height / nativeVertRes;
 		// Every rect below divides its bPoint position by tScale, which cancels this matrix so the
 		// position lands on the intended screen pixel while the sizes scale up.
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,new Vector3(tScale,tScale,1) );
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(tScale,tScale,1) );
 	}
     public virtual void SetSmallBox(string lab) {				// A style so the option box always looks the same
 		SetBP(-25.5f,0,-18);

@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable]
 public class RollABall : MonoBehaviour
 {
-  public Vector3 tilt = Vector2.zero;  // x is left/right, y is nothing, z is up/down
+  public Vector3 tilt = Vector3.zero;  // x is left/right, y is nothing, z is up/down
   public float speed;
   float circ;
   Vector3 previousPosition;

@@ -55,7 +55,7 @@ public class WallMeshScript : MonoBehaviour {
 			newBurninateChild.parent = wallChild.transform;
 			((MeshFilter) newBurninateChild.GetComponent(typeof(MeshFilter))).mesh = mesh;
 			// Parenting keeps world scale, so this resets the flame to the wall's own scale.
-			newBurninateChild.localScale = new Vector3 (1, 1, 1);
+			newBurninateChild.localScale = Vector3.one;
 			((ParticleEmitter) newBurninateChild.GetComponent("MeshParticleEmitter")).emit = true;
 	}
 }

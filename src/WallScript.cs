@@ -36,8 +36,8 @@ public class WallScript : MonoBehaviour
   bool isCurved;
   
   // PP
-  public Vector3 PPOffset = new Vector3(0,0,0);
-  public Vector3 PPRotOffset = new Vector3(0, 0, 0);
+  public Vector3 PPOffset = Vector3.zero;
+  public Vector3 PPRotOffset = Vector3.zero;
   public float PPTimeTo;
   public float PPTimeBack;
   
@@ -92,7 +92,7 @@ public class WallScript : MonoBehaviour
     // Both travel times must be positive because MoveObject divides by them, and at least one
     // offset must be nonzero. Otherwise no movement starts.
     if(PPTimeTo <= 0 || PPTimeBack <= 0
-      || (PPOffset == new Vector3(0,0,0) && PPRotOffset == new Vector3(0,0,0))) //nothing
+      || (PPOffset == Vector3.zero && PPRotOffset == Vector3.zero)) //nothing
       yield break;
     
     // pointA and rotA must already hold the start pose. AnimateWall and AnimateWallForCustom set
