@@ -17,25 +17,25 @@ public struct WallCurved {
 	public int ea; // end angle
 	public float ht; // height
 	public float btm; // the bottom's height above ground-level
-	public int an; // animating, 0 = no, 1 = yes, 2 = falling on collision, 3 = rising and falling
-	public int tlt; // tilting, 0 = no, 1 = yes, 2 = duck downward if can't tilt upward       
-	public int skw; // skew, 0-etc. = number of turns, 99 = primitive random turns     ** 
-	public int typ; // type of wall, 0 = plain, 1 = coal
+	public int an; // turn about y
+	public int tlt; // turn about x
+	public int skw; // turn about z
+	public int typ; // type of wall: units the kind, tens the colour
 	public float spd; // speed at which wall moves
 	public float spn; // speed at which wall spins
-	public float rot; // relative rotation relative to who's carrying it
-	public float bob; // bobbing rate
+	public float rot; // speed at which wall rotates
+	public float bob; // bobbing rate, pause percent in the hundreds
 	public float ppox; // position offset x-axis
 	public float ppoy; // position offset y-axis
 	public float ppoz; // position offset z-axis
-	public int pprx; // position random x-axis
-	public int ppry; // position random y-axis
-	public int pprz; // position random z-axis
-	public float ppdi; // distance from origin at which it will be placed
-	public float pptt; // time that wall will stay in place before leaving
-	public float pptb; // beat in which wall will stay in place	
-	public float ppdb; // duration in which wall will stay in place
-	public float ppde; // time that burnination will take
+	public int pprx; // rotation offset x-axis
+	public int ppry; // rotation offset y-axis
+	public int pprz; // rotation offset z-axis
+	public float ppdi; // delay before the first move
+	public float pptt; // time to the offset
+	public float pptb; // time back
+	public float ppdb; // delay at the offset
+	public float ppde; // delay back home
 
 	/// <summary>
 	/// Arguments map one-to-one, in order, onto the fields. No value is checked or clamped.
@@ -54,25 +54,25 @@ public struct WallCurved {
 		this.ea = ea; //end angle
 		this.ht = ht; // height
 		this.btm = btm; // the bottom's height above ground-level
-		this.an = an; // animating, 0 = no, 1 = yes, 2 = falling on collision, 3 = rising and falling
-		this.tlt = tl; // tilting, 0 = no, 1 = yes, 2 = duck downward if can't tilt upward
-		this.skw = sk; // skew, 0-etc. = number of turns, 99 = primitive random turns     ** 
-		this.typ = ty; // type of wall, 0 = plain, 1 = coal
+		this.an = an; // turn about y
+		this.tlt = tl; // turn about x
+		this.skw = sk; // turn about z
+		this.typ = ty; // type of wall: units the kind, tens the colour
 		this.spd = sd; // speed at which wall moves
 		this.spn = sn; // speed at which wall spins
-		this.rot = r; // relative rotation relative to who's carrying it
-		this.bob = b; // bobbing rate
+		this.rot = r; // speed at which wall rotates
+		this.bob = b; // bobbing rate, pause percent in the hundreds
 		this.ppox = pox; // position offset x-axis
 		this.ppoy = poy; // position offset y-axis
 		this.ppoz = poz; // position offset z-axis
-		this.pprx = prx; // position random x-axis
-		this.ppry = pry; // position random y-axis
-		this.pprz = prz; // position random z-axis
-		this.ppdi = pdi; // distance from origin at which it will be placed
-		this.pptt = ptt; // time that wall will stay in place before leaving
-		this.pptb = ptb; // beat in which wall will stay in place	
-		this.ppdb = pdb; // duration in which wall will stay in place
-		this.ppde = pde; // time that burnination will take		
+		this.pprx = prx; // rotation offset x-axis
+		this.ppry = pry; // rotation offset y-axis
+		this.pprz = prz; // rotation offset z-axis
+		this.ppdi = pdi; // delay before the first move
+		this.pptt = ptt; // time to the offset
+		this.pptb = ptb; // time back
+		this.ppdb = pdb; // delay at the offset
+		this.ppde = pde; // delay back home
 		}	
 	/// <summary>
 	/// Emits one CCW call whose argument order must match the field order below. Level and usn are
