@@ -429,16 +429,16 @@ public partial class CameraScript : MonoBehaviour {
 		}
 	}
 	public virtual bool IsInUsnList (int u) {
-		bool boo = false;
+		bool found = false;
 		if (UsnList.Count > 0) {
 			int i;
 			for (i=0; i<UsnList.Count; i++) {
 				if (UsnList[i] == u) {
-					boo = true;
+					found = true;
 				}
 			}
 		}
-		return boo;
+		return found;
 	}
 	/// <summary>
 	/// Moves activeUsn to the previous usn in UsnList, wrapping from the first to the last; if

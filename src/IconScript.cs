@@ -10,12 +10,12 @@ public class IconScript : MonoBehaviour
 	private float offset;
 	public static int status;
 
-	public virtual void SetIconStatus(int @is)
+	public virtual void SetIconStatus(int code)
 	{
 		// The status code packs the icon index in the tens and the state in the units, so 52 means
 		// icon 5 gets state 2.
-		int s = (@is % 10);
-		int ind = (@is - s) / 10;
+		int s = (code % 10);
+		int ind = (code - s) / 10;
 		if(index == ind)
 		{
 			status = s;

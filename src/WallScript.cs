@@ -379,9 +379,8 @@ public class WallScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetPairCombust(int pc)
 	{
-	    int b = 0;
-	    UnityEngine.GameObject[] combustiblesFromTag = GameObject.FindGameObjectsWithTag("combustible");  //create array 
-      for (int i = combustiblesFromTag.Length; b < i; b = b + 1)
+	    GameObject[] combustiblesFromTag = GameObject.FindGameObjectsWithTag("combustible");  //create array 
+      for (int b = 0; b < combustiblesFromTag.Length; b++)
       {
         combustiblesFromTag[b].SendMessage("RunPairCombust",pc);
       }
@@ -407,11 +406,10 @@ public class WallScript : MonoBehaviour
 	/// </summary>
 	public virtual void SetPairSwitch(int pc)
 	{
-	    int b = 0;
-	    UnityEngine.GameObject[] combustiblesFromTag = GameObject.FindGameObjectsWithTag("switcher");  //create array 
-      for (int i = combustiblesFromTag.Length; b < i; b = b + 1)
+	    GameObject[] switchersFromTag = GameObject.FindGameObjectsWithTag("switcher");  //create array 
+      for (int b = 0; b < switchersFromTag.Length; b++)
       {
-        combustiblesFromTag[b].SendMessage("RunPairSwitch",pc);
+        switchersFromTag[b].SendMessage("RunPairSwitch",pc);
       }
 	}
 
