@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17, the level codes, and the custom lists kept in PlayerPrefs.</summary>
+/// <summary>The level codes, and the custom lists kept in PlayerPrefs.</summary>
 public class CodeTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: the options and the instructions.</summary>
+/// <summary>The options and the instructions.</summary>
 public class ScreenTests
 {
 	[Fact]
