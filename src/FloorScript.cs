@@ -137,7 +137,7 @@ public partial class FloorScript:MonoBehaviour
 		var html5GetLevel = 0;
 		// html5GetLevel is always 0 here, so only this branch runs; the else branch is the
 		// direct-to-level path, taken when a level number other than 0 is supplied.
-		if ((html5GetLevel == 0)) {
+		if (html5GetLevel == 0) {
 			this.GetPrefs();
 			InitGame ();
 		} else {
