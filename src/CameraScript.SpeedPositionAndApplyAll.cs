@@ -478,7 +478,6 @@ public partial class CameraScript : MonoBehaviour
 		}
 		else if(axis == "Y")
 		{
-			
 			add = iy;
 			end = (180 / iy);
 			div = (180 / iy);
